@@ -7,6 +7,7 @@ public class SlectPlanet : MonoBehaviour
     public GameObject currentPlanet;
     public GameObject selectBttn;
     public GameObject buyBttn;
+    protected string selectedKey = "SelectedPlanet";
     private void OnTriggerEnter(Collider other)
     {
         other.transform.localScale += new Vector3(0.2f, 0.2f, 0.2f);
@@ -17,7 +18,7 @@ public class SlectPlanet : MonoBehaviour
             selectBttn.SetActive(true);
             selectBttn.transform.Find("Text").GetComponent<Text>().text = "SELECT";
             buyBttn.SetActive(false);
-            if (PlayerPrefs.GetString("SelectedPlanet") == currentPlanet.name)
+            if (PlayerPrefs.GetString(selectedKey) == currentPlanet.name)
             {
                 selectBttn.transform.Find("Text").GetComponent<Text>().text = "SELECTED";
             }
