@@ -46,20 +46,20 @@ public class Mesh : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(meshAppear);
-            Instantiate(meshGameObject, new Vector3(0, 0, 15), Quaternion.identity);
-            // Integer Random.Range excludes the max, so rows 0 to 13 are drawn.
-            randomMesh1 = Random.Range(0, 14);
-            meshGameObject.GetComponent<Cube>().SetXY(throws[randomMesh1, 0], throws[randomMesh1, 1]);
+            GameObject thrown = Instantiate(meshGameObject, new Vector3(0, 0, 15), Quaternion.identity);
+            // Integer Random.Range excludes the max, so rows 0 to 14 are drawn.
+            randomMesh1 = Random.Range(0, 15);
+            thrown.GetComponent<Cube>().SetXY(throws[randomMesh1, 0], throws[randomMesh1, 1]);
             // After circlesAmount laps a second obstacle is thrown in a different direction.
             if (GameObject.Find("Lap").GetComponent<Lap>().laps > circlesAmount)
             {
                 do
                 {
-                    randomMesh2 = Random.Range(0, 14);
+                    randomMesh2 = Random.Range(0, 15);
                 }
                 while (randomMesh2 == randomMesh1);
-                    Instantiate(meshGameObject, new Vector3(0, 0, 15), Quaternion.identity);
-                meshGameObject.GetComponent<Cube>().SetXY(throws[randomMesh2, 0], throws[randomMesh2, 1]);
+                    thrown = Instantiate(meshGameObject, new Vector3(0, 0, 15), Quaternion.identity);
+                thrown.GetComponent<Cube>().SetXY(throws[randomMesh2, 0], throws[randomMesh2, 1]);
             }
         }
     }
@@ -76,12 +76,12 @@ public class Mesh : MonoBehaviour
             // Redraws until the star's direction differs from both current obstacle rows.
             do
             {
-                randomStar = Random.Range(0, 14);
+                randomStar = Random.Range(0, 15);
             }
             while (randomStar == randomMesh1 || randomStar == randomMesh2);
-            Instantiate(star, new Vector3(0, 0, 15), Quaternion.identity);
-            star.GetComponent<Star>().number = starNumber;
-            star.GetComponent<Star>().SetXY(throws[randomStar, 0], throws[randomStar, 1]);
+            GameObject thrown = Instantiate(star, new Vector3(0, 0, 15), Quaternion.identity);
+            thrown.GetComponent<Star>().number = starNumber;
+            thrown.GetComponent<Star>().SetXY(throws[randomStar, 0], throws[randomStar, 1]);
         }
     }
 
@@ -91,8 +91,8 @@ public class Mesh : MonoBehaviour
         // Bonus wave: one star on each of the 15 rows, 0 to 14 inclusive.
         for (int i = 0; i <= 14; i++)
         {
-            Instantiate(star, new Vector3(0, 0, 15), Quaternion.identity);
-            star.GetComponent<Star>().SetXY(throws[i, 0], throws[i, 1]);
+            GameObject thrown = Instantiate(star, new Vector3(0, 0, 15), Quaternion.identity);
+            thrown.GetComponent<Star>().SetXY(throws[i, 0], throws[i, 1]);
             
         }
         stars = true;
