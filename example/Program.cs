@@ -66,18 +66,17 @@ public static class Program
     {
         int colon = line.LastIndexOf(':');
         GameObject target = colon > 0 ? GameObject.Find(line.Substring(0, colon)) : null;
-        string method = line.Substring(colon + 1);
-        int dot = method.IndexOf('.');
-        Component component = target != null && dot > 0 ? target.GetComponent(method.Substring(0, dot)) : null;
-        if (target == null || dot > 0 && component == null)
+        string[] method = line.Substring(colon + 1).Split('.');
+        Component component = method.Length == 2 ? target?.GetComponent(method[0]) : null;
+        if (target == null || method.Length == 2 && component == null)
         {
             Console.WriteLine("nothing to tap: " + line);
             return;
         }
-        if (dot > 0)
-            component.GetType().GetMethod(method.Substring(dot + 1)).Invoke(component, null);
+        if (component != null)
+            Host.Send(component, method[1]);
         else
-            target.SendMessage(method);
+            target.SendMessage(method[0]);
         Host.Frame();
     }
 

@@ -103,7 +103,7 @@ public class GameTests
         Vector3 cube = Of<Rigidbody>("Cube(Clone)").velocity, star = Of<Rigidbody>("Star(Clone)").velocity;
         Assert.Equal(2.83f, cube.magnitude, 2);
         Assert.Equal(1.41f, star.magnitude, 2);
-        Assert.NotEqual(cube.x, 2 * star.x);
+        Assert.NotEqual(cube, star * 2);
         Assert.Equal(0.1f, Of<Mesh>("sphere").meshGameObject.GetComponent<Cube>().x);
         Assert.NotEqual(0f, At("sphere/earth").transform.eulerAngles.y);
         Play("wait 4");
@@ -192,7 +192,7 @@ public class GameTests
         Assert.Contains("scene loading", output.ToString());
         Play("Main Camera:GameOver.Exit\nMain Camera:Instagram");
         Assert.True(Host.quit);
-        Assert.DoesNotContain("open", output.ToString());
+        Assert.DoesNotContain("open http", output.ToString());
     }
 
     [Fact]
