@@ -140,6 +140,7 @@ public class GameTests
         Catch(4);
         Assert.Equal("3X", TextOf("Canvas/Score/Chain"));
         Assert.Equal(15, Thrown("Star").Count);
+        Assert.DoesNotContain("Exception", output.ToString());
         Catch(0);
         Assert.Equal(3, Of<Rotate_arround>("Player").starsProc);
         Assert.Equal("4", TextOf("Canvas/Score/Stars"));
