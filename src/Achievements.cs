@@ -43,8 +43,11 @@ public class Achievements : MonoBehaviour
             PlayerPrefs.SetInt("Stars", PlayerPrefs.GetInt("Stars") - achievements[numberOfAchieve].GetComponent<Achieve>().priseOfSkiping);
             GameObject.Find("Main Camera").GetComponent<GameOver>().starsText.text = "" + PlayerPrefs.GetInt("Stars");
             numberOfAchieve += 1;
-            PlayerPrefs.SetInt(achievements[numberOfAchieve].name, 1);
-            achievements[numberOfAchieve].GetComponent<Achieve>().AchieveProc();
+            if (numberOfAchieve < achievements.Length)
+            {
+                PlayerPrefs.SetInt(achievements[numberOfAchieve].name, 1);
+                achievements[numberOfAchieve].GetComponent<Achieve>().AchieveProc();
+            }
             PlayerPrefs.SetInt("numberOfAchieve", numberOfAchieve);
         }
     }

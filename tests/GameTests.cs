@@ -243,6 +243,11 @@ public class GameTests
         Play("Main Camera:Restart\nwait 0.1\nMain Camera:Achievements\nwait 0.1");
         Assert.Equal("50/50", TextOf("Canvas/Achievements/Achieve3/Progress"));
         Assert.Equal("500/500", TextOf("Canvas/Achievements/Achieve8/Progress"));
+        PlayerPrefs.SetInt("Stars", 1101);
+        Play("Canvas:Skip");
+        Assert.Equal(3, PlayerPrefs.GetInt("Achieve11"));
+        Assert.Equal(11, PlayerPrefs.GetInt("numberOfAchieve"));
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]
