@@ -140,6 +140,9 @@ public class GameTests
         Catch(4);
         Assert.Equal("3X", TextOf("Canvas/Score/Chain"));
         Assert.Equal(15, Thrown("Star").Count);
+        HashSet<(float, float)> rows = new HashSet<(float, float)>(Thrown("Star").ConvertAll(o => (o.GetComponent<Star>().x, o.GetComponent<Star>().y)));
+        Assert.Equal(15, rows.Count);
+        Assert.Contains((0.727f, 1.212f), rows);
         Assert.DoesNotContain("Exception", output.ToString());
         Catch(0);
         Assert.Equal(3, Of<Rotate_arround>("Player").starsProc);
