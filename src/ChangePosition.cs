@@ -14,6 +14,6 @@ public class ChangePosition : MonoBehaviour
     void Update()
     {
         if (rt.anchoredPosition3D.x != chkPos)
-            rt.anchoredPosition3D += new Vector3(speed, 0, 0);
+            rt.anchoredPosition3D += new Vector3(Mathf.Abs(chkPos - rt.anchoredPosition3D.x) < Mathf.Abs(speed) ? chkPos - rt.anchoredPosition3D.x : speed, 0, 0);
     }
 }
