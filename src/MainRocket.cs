@@ -11,7 +11,7 @@ public class MainRocket : MonoBehaviour
         // it done.
         if (PlayerPrefs.GetInt("FirstStartA") == 0)
         {
-            PlayerPrefs.SetString(rockets[0].name + "", "OPEN");
+            PlayerPrefs.SetString(rockets[0].name, "OPEN");
             PlayerPrefs.SetString("SelectedRocket", rockets[0].name);
             PlayerPrefs.SetInt("FirstStartA", 100);
         }

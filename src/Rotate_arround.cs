@@ -33,16 +33,14 @@ public class Rotate_arround : MonoBehaviour
             if (fireDown > 0)
             {
                 gameObject.GetComponentInChildren<ParticleSystem>().startSpeed = 1f;
-                int iSpeed = (int)iMaxSpeed;
                 // Degrees per second around the planet; RotateAround uses only the axis direction,
                 // so radius does not change speed.
-                transform.RotateAround(sphere.transform.position, new Vector3(0, 0, radius), iSpeed * Time.deltaTime);
+                transform.RotateAround(sphere.transform.position, new Vector3(0, 0, radius), iMaxSpeed * Time.deltaTime);
             }
             if(fireDown == 0)
             {
                 gameObject.GetComponentInChildren<ParticleSystem>().startSpeed = 0.5f;
-                int iSpeed = (int)iMinSpeed;
-                transform.RotateAround(sphere.transform.position, new Vector3(0, 0, radius), iSpeed * Time.deltaTime);
+                transform.RotateAround(sphere.transform.position, new Vector3(0, 0, radius), iMinSpeed * Time.deltaTime);
             }
         }
         // Refreshed every frame, even before the game starts.
@@ -61,8 +59,7 @@ public class Rotate_arround : MonoBehaviour
         if (other.gameObject.CompareTag("Star"))
         {
             GameObject.Find("Main Camera").GetComponent<GameOver>().starsAmount += 1;
-            int newNumber = other.GetComponent<Star>().number;
-            StarsProcessing(newNumber);
+            StarsProcessing(other.GetComponent<Star>().number);
             Destroy(other.gameObject);
         }
     }
