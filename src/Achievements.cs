@@ -22,7 +22,7 @@ public class Achievements : MonoBehaviour
             }
         }
     }
-    void NumberOfAchieve()
+    void CompleteAchievement()
     {
         numberOfAchieve = PlayerPrefs.GetInt("numberOfAchieve");
         PlayerPrefs.SetInt(achievements[numberOfAchieve].name, 2);
@@ -60,66 +60,66 @@ public class Achievements : MonoBehaviour
             case 0:
                 if (score >= 5)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
             case 1:
                 if (stars >= 10)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
             case 2:
                 PlayerPrefs.SetInt("Collect50Points", PlayerPrefs.GetInt("Collect50Points") + score);
                 if (PlayerPrefs.GetInt("Collect50Points") >= 50)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
             case 3:
                 PlayerPrefs.SetInt("Collect75Stars", PlayerPrefs.GetInt("Collect75Stars") + stars);
                 if (PlayerPrefs.GetInt("Collect75Stars") >= 75)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
             case 4:
                 if (score >= 20)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
             case 5:
                 if (stars >= 25)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
             case 6:
                 PlayerPrefs.SetInt("Collect250Points", PlayerPrefs.GetInt("Collect250Points") + score);
                 if (PlayerPrefs.GetInt("Collect250Points") >= 250)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
             case 7:
                 PlayerPrefs.SetInt("Collect500Stars", PlayerPrefs.GetInt("Collect500Stars") + stars);
                 if (PlayerPrefs.GetInt("Collect500Stars") >= 500)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
 
             case 8:
                 if (stars >= 50)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
             case 9:
                 if (score >= 50)
                 {
-                    NumberOfAchieve();
+                    CompleteAchievement();
                 }
                 break;
         }
