@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Cube : MonoBehaviour
 {
-    Rigidbody rd;
+    Rigidbody rb;
     public float x = 0.1f;
     public float y = 0.1f;
 
@@ -10,14 +10,14 @@ public class Cube : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        rd = GetComponent<Rigidbody>();
+        rb = GetComponent<Rigidbody>();
     }
 
     // Update is called once per frame
     void Update()
     {
         // Velocity is reapplied every frame, so collisions cannot bend the path.
-        rd.velocity = new Vector3(x, y, 0);
+        rb.velocity = new Vector3(x, y, 0);
     }
 
     public void SetXY(double xx, double yy)

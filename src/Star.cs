@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Star : MonoBehaviour
 {
-    Rigidbody rd;
+    Rigidbody rb;
     public int number;
     public float x = 0.1f;
     public float y = 0.1f;
@@ -12,14 +12,14 @@ public class Star : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        rd = GetComponent<Rigidbody>();
+        rb = GetComponent<Rigidbody>();
     }
 
     // Update is called once per frame
     void Update()
     {
         // Forced each frame and, unlike Cube, not doubled, so stars move at half obstacle speed.
-        rd.velocity = new Vector3(x, y, 0);
+        rb.velocity = new Vector3(x, y, 0);
     }
 
     public void SetXY(double xx, double yy)
